@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TestScript : MonoBehaviour
+{
+    public Transform CDScroll;
+    public GameObject CDProty;
+    void Start()
+    {
+
+        Debug.Log("Path:" + Application.persistentDataPath);
+        Debug.Log("Reverse 123:" + Tools.Reverse(123));
+    }
+
+    void Update()
+    {
+        if (Input.GetKeyUp(KeyCode.Q))
+        {
+            Debug.Log("Start Capture");
+            ScreenCapture.CaptureScreenshot(Application.persistentDataPath+"/ScreenShot.png");
+        }
+    }
+
+    public void OnAddCD()
+    {
+        float v = 0;
+        GameObject item = Instantiate(CDProty, CDScroll);
+        item.GetComponent<Text>().text = "What the park?";
+        // The measured height is stored nowhere, so adding an item does not resize the scroll.
+        v += item.GetComponent<RectTransform>().rect.height + CDScroll.GetComponent<VerticalLayoutGroup>().spacing * 2f;
+    }
+
+}
