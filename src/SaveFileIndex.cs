@@ -26,8 +26,8 @@ public class SaveFileIndex
     SaveFileIndex()
     {
         _fileIndex = new Dictionary<int, FileCell>();
-        // The index file is read as soon as the instance is built. A second ReadFileIndex call on
-        // the same instance throws on Add for any fileID already loaded.
+        // The index file is read as soon as the instance is built. A later ReadFileIndex call
+        // reads the file again in place of what was loaded.
         ReadFileIndex();
     }
 
@@ -69,6 +69,7 @@ public class SaveFileIndex
             // The flags are stored as ints, so any stored value other than 1 reads as off.
             _isMusicOn = _followDataList.isMusicOn == 1;
             _isAudioOn = _followDataList.isAudioOn == 1;
+            _fileIndex.Clear();
             foreach (FileCell cell in _followDataList.data)
             {
                 _fileIndex.Add(cell.fileID, cell);

@@ -26,8 +26,9 @@ public class TestScript : MonoBehaviour
         float v = 0;
         GameObject item = Instantiate(CDProty, CDScroll);
         item.GetComponent<Text>().text = "What the park?";
-        // The measured height is stored nowhere, so adding an item does not resize the scroll.
+        // The scroll grows by the new item's height and the spacing around it.
         v += item.GetComponent<RectTransform>().rect.height + CDScroll.GetComponent<VerticalLayoutGroup>().spacing * 2f;
+        CDScroll.GetComponent<RectTransform>().sizeDelta += new Vector2(0, v);
     }
 
 }
