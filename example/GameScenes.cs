@@ -21,6 +21,20 @@ public static class GameScenes
         Object.DontDestroyOnLoad(music);
     }
 
+    // The first scene: its kept objects, the save index and the config tables; then the slot. An
+    // empty slot is saved as a new game first, as the file screen does, and opened again.
+    public static void OpenSlot(int fileID)
+    {
+        CreateKeptObjects();
+        SaveFileIndex.GetInstance();
+        GameSaveTool.GetInstance().ReadFileWithID(fileID);
+        if (SceneManager.GetActiveScene().name != CommonData.SCENE_MAIN)
+        {
+            PlayerData.GetInstance().SaveGameData();
+            GameSaveTool.GetInstance().ReadFileWithID(fileID);
+        }
+    }
+
     // The stock scene is built each time it is loaded.
     public static void BuildStockSceneOnLoad()
     {

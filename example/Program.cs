@@ -25,16 +25,7 @@ public static class Program
         Directory.CreateDirectory(args[0]);
         Host.PersistentDataPath = Path.GetFullPath(args[0]);
 
-        // The first scene: its kept objects, the save index and the config tables.
-        GameScenes.CreateKeptObjects();
-        SaveFileIndex.GetInstance();
-        GameSaveTool.GetInstance().ReadFileWithID(1);
-        if (SceneManager.GetActiveScene().name != CommonData.SCENE_MAIN)
-        {
-            // An empty slot: the file screen saves the new game and opens it.
-            PlayerData.GetInstance().SaveGameData();
-            GameSaveTool.GetInstance().ReadFileWithID(1);
-        }
+        GameScenes.OpenSlot(1);
         Step("slot 1 opened");
 
         GameScenes.BuildStockSceneOnLoad();

@@ -14,14 +14,7 @@ public class StockScreenTests : GameTest
     // A fresh slot opened as example/Program.cs does, in the given language.
     static PlayerData OpenSlot(bool chinese = false)
     {
-        GameScenes.CreateKeptObjects();
-        SaveFileIndex.GetInstance();
-        GameSaveTool.GetInstance().ReadFileWithID(1);
-        if (SceneManager.GetActiveScene().name != CommonData.SCENE_MAIN)
-        {
-            PlayerData.GetInstance().SaveGameData();
-            GameSaveTool.GetInstance().ReadFileWithID(1);
-        }
+        GameScenes.OpenSlot(1);
         GameSaveTool.GetInstance().ResetLang(chinese, false);
         GameScenes.BuildStockSceneOnLoad();
         return PlayerData.GetInstance();
