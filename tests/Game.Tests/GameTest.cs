@@ -12,10 +12,16 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
+    static string _lastDataPath;
+
     protected GameTest()
     {
         Host.Reset();
-        Host.PersistentDataPath = Directory.CreateTempSubdirectory("game-test").FullName;
+        if (_lastDataPath != null)
+        {
+            Directory.Delete(_lastDataPath, true);
+        }
+        _lastDataPath = Host.PersistentDataPath = Directory.CreateTempSubdirectory("game-test").FullName;
         foreach (Type type in new[] { typeof(PlayerData), typeof(GameSaveTool), typeof(SaveFileIndex), typeof(StockSaves),
             typeof(SelectCDManager), typeof(TutorialManager), typeof(AdsManager) })
         {
