@@ -63,7 +63,6 @@ public class Sprite : Object
 public static class Resources
 {
     internal static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
-    public static Object Load(string path) => Load(path, typeof(Object));
     public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
     public static Object Load(string path, Type systemTypeInstance)
     {
@@ -178,8 +177,7 @@ public class AudioClip : Object { }
 public class AudioSource : Behaviour
 {
     public bool mute;
-    public AudioClip clip, lastPlayed;
-    public int playCount; // Play and PlayOneShot calls
-    public void Play() { playCount++; lastPlayed = clip; }
+    public AudioClip lastPlayed;
+    public int playCount; // PlayOneShot calls
     public void PlayOneShot(AudioClip clip) { playCount++; lastPlayed = clip; }
 }

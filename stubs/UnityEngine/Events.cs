@@ -13,7 +13,6 @@ public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 public abstract class UnityEventBase
 {
     internal List<Delegate> calls = new List<Delegate>();
-    public void RemoveAllListeners() => calls.Clear();
     // A copy with its own list of listeners (each mapped by f).
     internal UnityEventBase Copy(Func<Delegate, Delegate> f) { var c = (UnityEventBase)MemberwiseClone(); c.calls = calls.Select(f).ToList(); return c; }
 }

@@ -46,7 +46,6 @@ public sealed class GameObject : Object
     internal readonly List<Component> components = new List<Component>();
     internal bool prefab, keep, destroying, m_Active = true;
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name)
     {
         this.name = name;
@@ -109,10 +108,8 @@ public class MonoBehaviour : Behaviour
 {
     internal bool awoken, started;
     public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
-    public void StopAllCoroutines() { foreach (var c in Host.coroutines) if (ReferenceEquals(c.owner, this)) c.done = true; }
     public void Invoke(string methodName, float time) => Host.AddInvoke(this, methodName, time, 0);
     public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.AddInvoke(this, methodName, time, repeatRate);
-    public void CancelInvoke() { foreach (var p in Host.invokes) if (ReferenceEquals(p.owner, this)) p.done = true; }
 }
 
 public class YieldInstruction { }

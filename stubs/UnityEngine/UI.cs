@@ -11,7 +11,6 @@ public struct UIVertex
     public Vector3 position;
     public Color color;
     public Vector2 uv0;
-    public static UIVertex simpleVert = new UIVertex { color = Color.white };
 }
 
 // Vertices and triangle indices, as uGUI's.

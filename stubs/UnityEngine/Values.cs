@@ -10,7 +10,6 @@ public struct Vector2
 {
     public float x, y;
     public Vector2(float x, float y) { this.x = x; this.y = y; }
-    public static Vector2 zero => new Vector2(0, 0);
     public float magnitude => (float)Math.Sqrt(x * x + y * y);
     public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
@@ -30,7 +29,6 @@ public struct Vector3
     public float x, y, z;
     public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3 zero => new Vector3(0, 0, 0);
     public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -109,10 +107,6 @@ public static class Mathf
     public static float Abs(float v) => Math.Abs(v);
     public static int Min(int a, int b) => Math.Min(a, b);
     public static float Min(float a, float b) => Math.Min(a, b);
-    public static int Max(int a, int b) => Math.Max(a, b);
-    public static float Max(float a, float b) => Math.Max(a, b);
-    public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
-    public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 }
 
 // System.Random underneath; Host.Reset seeds it with 0.
@@ -129,8 +123,6 @@ public static class Debug
     static string S(object m) => m == null ? "Null" : m.ToString();
     public static void Log(object message) => Console.WriteLine(S(message));
     public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-    public static void LogWarning(object message) => Console.WriteLine("Warning: " + S(message));
-    public static void LogError(object message) => Console.WriteLine("Error: " + S(message));
 }
 
 public static class Time
