@@ -284,11 +284,11 @@ public class StockSaves
                 else
                 {
                     float mRatio = mStock.currentPrice / mStock.purchasePrice;
-                    // The automatic sale fires above 2 times the purchase price, or above 4 times
+                    // With auto-sell on, the sale fires above 2 times the purchase price, or above 4 times
                     // once the skill is learned. For example, bought at 100, it sells when the
                     // price goes past 200.
                     int mSellRatio = PlayerData.GetInstance()._isLearnStockSkill ? 4 : 2;
-                    if (mRatio > mSellRatio)
+                    if (mRatio > mSellRatio && IsAutoSellOut())
                     {
                         SellOutStock(mStock.stockID, mStock.purchaseAmount);
                     }

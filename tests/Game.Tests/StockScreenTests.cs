@@ -217,7 +217,7 @@ public class StockScreenTests : GameTest
     }
 
     [Fact]
-    public void Job14_AutoSellToggleShowsWithTheSkill()
+    public void Job14_AutoSellToggleShowsWithTheSkillAndDecidesTheSale()
     {
         PlayerData p = OpenSlot();
         StockManager m = OpenScreen();
@@ -231,8 +231,16 @@ public class StockScreenTests : GameTest
         Host.Frame(F);
         Assert.False(StockSaves.GetInstance().IsAutoSellOut());
         Assert.False(sell.imgApply.activeSelf);
+        Stock(1).currentPrice = 100;
+        Deal(m, true);
+        Stock(1).currentPrice = 500; // a day's step keeps it past 4 times
+        Host.Frame(1f);
+        Assert.Equal(1, Stock(1).purchaseAmount); // switched off: kept
         m.OnClickAutoSell();
         Assert.True(StockSaves.GetInstance().IsAutoSellOut());
+        Stock(1).currentPrice = 500;
+        Host.Frame(1f);
+        Assert.Equal(0, Stock(1).purchaseAmount);
         p._isStockTutorial = true;
         Host.Frame(F);
         Assert.Equal(new[] { true, false }, new[] { On(sell.txtSell), sell.imgAuto.activeSelf });
