@@ -5,6 +5,7 @@ public class Chart : MaskableGraphic
 {
     protected override void OnPopulateMesh(VertexHelper vh)
     {
+        base.OnPopulateMesh(vh);
         UIVertex[] vertex = new UIVertex[4];
         // Vertex order (0,0), (0,10), (20,20), (20,0) forms two triangles, 0-1-2 and 2-3-0. All
         // UVs are zero, so one texel covers the quad.
@@ -24,7 +25,6 @@ public class Chart : MaskableGraphic
         vertex[3].color = Color.yellow;
         vertex[3].uv0 = new Vector2(0, 0);
         vh.AddUIVertexQuad(vertex);
-        base.OnPopulateMesh(vh);
     }
 
 }

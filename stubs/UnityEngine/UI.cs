@@ -50,7 +50,19 @@ public abstract class Graphic : UIBehaviour
     public RectTransform rectTransform => (RectTransform)transform;
     // The mesh built by the last Canvas.ForceUpdateCanvases (null before).
     public VertexHelper populatedMesh { get; private set; }
-    protected virtual void OnPopulateMesh(VertexHelper vh) { }
+    // As uGUI's: clears the mesh and fills the rect with one quad in the graphic's color.
+    protected virtual void OnPopulateMesh(VertexHelper vh)
+    {
+        vh.Clear();
+        Rect r = rectTransform.rect;
+        var q = new UIVertex[4];
+        q[0].position = new Vector3(r.x, r.y);
+        q[1].position = new Vector3(r.x, r.y + r.height);
+        q[2].position = new Vector3(r.x + r.width, r.y + r.height);
+        q[3].position = new Vector3(r.x + r.width, r.y);
+        for (int k = 0; k < 4; k++) q[k].color = color;
+        vh.AddUIVertexQuad(q);
+    }
     internal void Rebuild()
     {
         var vh = new VertexHelper();

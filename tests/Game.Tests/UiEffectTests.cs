@@ -47,21 +47,23 @@ public class UiEffectTests : GameTest
     }
 
     [Fact]
-    public void ChartDrawsTheYellowQuad()
+    public void ChartDrawsTheYellowQuadOverTheBaseQuad()
     {
         Chart chart = Inactive("Chart").AddComponent<Chart>();
+        chart.rectTransform.sizeDelta = new Vector2(100, 50);
         chart.gameObject.SetActive(true);
         Canvas.ForceUpdateCanvases();
 
         VertexHelper vh = chart.populatedMesh;
-        Assert.Equal(4, vh.currentVertCount);
-        Assert.Equal(6, vh.currentIndexCount);
-        Vector3[] expected = { new Vector3(0, 0), new Vector3(0, 10), new Vector3(20, 20), new Vector3(20, 0) };
-        for (int i = 0; i < 4; i++)
+        Assert.Equal(8, vh.currentVertCount);
+        Assert.Equal(12, vh.currentIndexCount);
+        Vector3[] expected = { new Vector3(-50, -25), new Vector3(-50, 25), new Vector3(50, 25), new Vector3(50, -25),
+            new Vector3(0, 0), new Vector3(0, 10), new Vector3(20, 20), new Vector3(20, 0) };
+        for (int i = 0; i < 8; i++)
         {
             UIVertex v = default;
             vh.PopulateUIVertex(ref v, i);
-            Assert.True(v.position == expected[i] && v.color == Color.yellow, "vertex " + i);
+            Assert.True(v.position == expected[i] && v.color == (i < 4 ? Color.white : Color.yellow), "vertex " + i);
         }
         Assert.Empty(Host.Errors);
     }
