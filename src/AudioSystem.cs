@@ -12,6 +12,13 @@ public class AudioSystem : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
 
+    // The saved sound and music switches, applied once "BackGroundMusic" exists.
+    void Start()
+    {
+        GetComponent<AudioSource>().mute = !SaveFileIndex.GetInstance()._isAudioOn;
+        Tools.GetBackGroundMusic().GetComponent<AudioSource>().mute = !SaveFileIndex.GetInstance()._isMusicOn;
+    }
+
     public void PlayMenuAudio()
     {
         GetComponent<AudioSource>().PlayOneShot(menuClip);

@@ -77,6 +77,7 @@ public class PlayerData
             _tutorialArcheved = 0;
             _stockTutorialArcheved = 0;
             _isLearnStockSkill = false;
+            _isPersidentArchive = false;
             mCurrentStockPlus = 0;
             mLotteryCoinTime = CommonData.MAX_COIN_TIME;
             mLotteryVideoTime = CommonData.MAX_VIDEO_TIME;
@@ -100,6 +101,9 @@ public class PlayerData
         _tutorialArcheved = cell.tutorialArcheved;
         _stockTutorialArcheved = cell.stockTutorialArcheved;
         _isLearnStockSkill = cell.isLearnStockSkill == 1;
+        // The president flag is kept in the slot's index entry.
+        SaveFileIndex.GetInstance()._fileIndex.TryGetValue(GameSaveTool.GetInstance()._curFileID, out FileCell entry);
+        _isPersidentArchive = entry != null && entry.isPersident == 1;
         mCurrentStockPlus = cell.currentStockPlus;
         mLotteryCoinTime = cell.lotteryCoinTime;
         mLotteryVideoTime = cell.lotteryVideoTime;

@@ -135,7 +135,7 @@ public class SaveAndConfigTests : GameTest, IDisposable
         Start();
         Tool.ReadFileWithID(1, "Bo");
         PlayerData p = Player;
-        (p._curMoney, p._curWorkID, p._tutorialArcheved, p._stockTutorialArcheved) = (777, 3, 4, 1);
+        (p._curMoney, p._curWorkID, p._tutorialArcheved, p._stockTutorialArcheved, p._isPersidentArchive) = (777, 3, 4, 1, true);
         StockFile stock = StockSaves.GetInstance().GetVeryStockInfo(2);
         stock.purchaseAmount = 5;
         SelectCDManager.GetInstance().SetSelectCoolDown(CareerType.WorkType);
@@ -145,11 +145,11 @@ public class SaveAndConfigTests : GameTest, IDisposable
         Assert.Equal((1, "Bo", 777L, Today), (cell.fileID, cell.name, cell.money, cell.lastPlayTime));
         Assert.Equal(Tools.GetStringMD(File.ReadAllText(DataFile("JSON_SAVE_FILE1.json"))), cell.md);
 
-        (p._curMoney, p._curWorkID, p._tutorialArcheved, p._stockTutorialArcheved) = (0, 1, 0, 0);
+        (p._curMoney, p._curWorkID, p._tutorialArcheved, p._stockTutorialArcheved, p._isPersidentArchive) = (0, 1, 0, 0, false);
         stock.purchaseAmount = 0;
         SelectCDManager.GetInstance().ResetCoolDown();
         Assert.True(p.ReadSavedData());
-        Assert.Equal((777L, 3, 4, 1), (p._curMoney, p._curWorkID, p._tutorialArcheved, p._stockTutorialArcheved));
+        Assert.Equal((777L, 3, 4, 1, true), (p._curMoney, p._curWorkID, p._tutorialArcheved, p._stockTutorialArcheved, p._isPersidentArchive));
         StockFile read = StockSaves.GetInstance().GetVeryStockInfo(2);
         Assert.Equal((5, stock.currentPrice), (read.purchaseAmount, read.currentPrice));
         Assert.Equal(90, SelectCDManager.GetInstance().GetSaveFile()[0]);
@@ -213,6 +213,12 @@ public class SaveAndConfigTests : GameTest, IDisposable
         Assert.True(GameObject.Find("BackGroundMusic").GetComponent<AudioSource>().mute);
         Assert.True(GameObject.Find("AudioSystem").GetComponent<AudioSource>().mute);
         Assert.Equal((0, 0), (Index().isMusicOn, Index().isAudioOn));
+        Host.Reset(); // the next start: the index read again, the kept objects made again
+        Tool.ReadFileIndex();
+        GameScenes.CreateKeptObjects();
+        Host.Frame(0.02f);
+        Assert.True(GameObject.Find("BackGroundMusic").GetComponent<AudioSource>().mute);
+        Assert.True(GameObject.Find("AudioSystem").GetComponent<AudioSource>().mute);
         idx.SetMusicAble(true);
         Assert.False(GameObject.Find("BackGroundMusic").GetComponent<AudioSource>().mute);
         Assert.Equal((1, 0), (Index().isMusicOn, Index().isAudioOn));
