@@ -123,12 +123,21 @@ public class PanelLottery : MonoBehaviour
 
     public void OnClickCoin()
     {
+        // A click before CheckStats has disabled the button starts no second spin.
+        if (!isLotteryReady)
+        {
+            return;
+        }
         PlayerData.GetInstance().LotteryWithCoin();
         StartCoroutine(StartRound());
     }
 
     public void OnClickVideo()
     {
+        if (!isLotteryReady)
+        {
+            return;
+        }
         AdsManager.Instance.ShowVideoAds(VideoParam);
     }
 

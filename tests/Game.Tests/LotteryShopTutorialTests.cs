@@ -91,6 +91,7 @@ public class LotteryShopTutorialTests : GameTest
 
         Random.InitState(3); // draws 29: the 1000-coin slice
         Get<Button>("btnCoin").onClick.Invoke();
+        Get<Button>("btnCoin").onClick.Invoke(); // a second click before the state check: no second spin
         Assert.Equal((8000L, 9), (Player._curMoney, Player.mLotteryCoinTime));
         Host.Frames(30, Dt);
         Assert.False(Get<Button>("btnCoin").interactable || Get<Button>("btnVideo").interactable);
@@ -113,6 +114,7 @@ public class LotteryShopTutorialTests : GameTest
         PanelLottery panel = OpenLottery();
         Random.InitState(3);
         Get<Button>("btnVideo").onClick.Invoke();
+        Get<Button>("btnVideo").onClick.Invoke(); // no second ad while the wheel spins
         Assert.Equal((10000L, 10, 2), (Player._curMoney, Player.mLotteryCoinTime, Player.mLotteryVideoTime));
         Host.Frames(60, Dt);
         panel.OnClickClose();
