@@ -26,7 +26,7 @@ public class PlatformShop : MonoBehaviour
 
     AndroidJavaObject GetJo()
     {
-        AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         //获得当前安卓运行环境
         var jo = player.GetStatic<AndroidJavaObject>("currentActivity");
         return jo;
@@ -35,7 +35,8 @@ public class PlatformShop : MonoBehaviour
     // 安卓购买物品
     public void AndroidBuyStuff(string stuffID)
     {
-        GetJo().Call("AndroidPurchase", stuffID);
+        using var jo = GetJo();
+        jo.Call("AndroidPurchase", stuffID);
     }
     // 安卓购买物品成功
     public void AndroidBuyStuffSuccess(string stuffID)
@@ -117,7 +118,8 @@ public class PlatformShop : MonoBehaviour
     void AndroidPushNotices(string tips1,string tips2)
     {
         string param = tips1 + "|" + tips2;
-        GetJo().Call("PushNotices",param);
+        using var jo = GetJo();
+        jo.Call("PushNotices",param);
     }
 
     #endregion
