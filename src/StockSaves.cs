@@ -394,13 +394,12 @@ public class StockSaves
 
                 PushUpdate(true);
 
-                // The result is stored for ShowSavedStockEvent only when the event panel exists in
-                // this scene.
+                // The result is stored for ShowSavedStockEvent, and shown at once when the event
+                // panel exists in this scene.
+                _latestStockID = stockID;
+                _latestStockResult = mProfit;
                 if (GetEventManager())
                 {
-                    _latestStockID = stockID;
-                    _latestStockResult = mProfit;
-
                     GetEventManager().AddStockEvent(stockID, mProfit);
                 }
             }
