@@ -132,7 +132,7 @@ public class GameSaveTool {
 			Scene currentScene = SceneManager.GetActiveScene();
 			// If an object named "SpecialObject" is in the scene, isKeepGameSystem is set before
 			// the reload so PlayerData can act on it after the scene loads again.
-			if ( GameObject.Find("SpecialObject")){
+			if ( GameObject.Find(CommonData.SPECIALOBJECT)){
 				PlayerData.GetInstance().isKeepGameSystem = true;
 			}
 
@@ -170,14 +170,14 @@ public class GameSaveTool {
 	/// opens only when that slot has saved data. Otherwise the file scene's "ShowFileModified"
 	/// handler runs, if a FileSceneManager object is present.
 	/// </summary>
-	public void ReadFileWithID(int fileID,string playerName="Player",LoginType loginType=LoginType.Local)
+	public void ReadFileWithID(int fileID,string playerName=CommonData.DEFAULT_PLAYER_NAME,LoginType loginType=LoginType.Local)
 	{
 		_curFileID = fileID;
 		PlayerData.GetInstance()._name = playerName;
 		PlayerData.GetInstance()._loginType = (int)loginType;
 		bool hasSaved = PlayerData.GetInstance().ReadSavedData();
 		if ( hasSaved ) {
-			SceneManager.LoadScene("Scenes/MainScene");
+			SceneManager.LoadScene(CommonData.SCENE_MAIN);
 		} else {
 			GameObject objFileSceneManager = GameObject.Find("FileSceneManager");
 			if ( objFileSceneManager){
@@ -195,11 +195,11 @@ public class GameSaveTool {
 	public void ReadHomeConfig()
 	{
 		_homeDict = new Dictionary<int, HomeCell>();
-		string jsonPath = Tools.getJsonConfigPath("home" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_HOME_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		HomeData jsonData = JsonUtility.FromJson<HomeData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
-		CheckFileMD("27f5fa1a687259e0e1a45ffab288dd16",strMD);
+		CheckFileMD(CommonData.MD_HOME_CONFIG,strMD);
         // jsonData.data is used without a null check, so a missing or empty file fails here.
         foreach (HomeCell cell in jsonData.data)
         {
@@ -211,11 +211,11 @@ public class GameSaveTool {
 	public void ReadDietConfig()
 	{
 		_dietDict = new Dictionary<int,DietCell>();
-		string jsonPath = Tools.getJsonConfigPath("diet" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_DIET_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		DietData jsonData = JsonUtility.FromJson<DietData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
-		CheckFileMD("4d29fccdc017fc2f39a99b63c82cd1fe",strMD);
+		CheckFileMD(CommonData.MD_DIET_CONFIG,strMD);
         foreach (DietCell cell in jsonData.data)
         {
             _dietDict.Add(cell.id , cell);
@@ -225,12 +225,12 @@ public class GameSaveTool {
 	public void ReadRelateConfig()
 	{
 		_relateDict = new Dictionary<int,RelateCell>();
-		string jsonPath = Tools.getJsonConfigPath("relate" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_RELATE_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		RelateData jsonData = JsonUtility.FromJson<RelateData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
 		
-		CheckFileMD("50f85a9e1d57ea4c20820370fa469143",strMD);
+		CheckFileMD(CommonData.MD_RELATE_CONFIG,strMD);
         foreach (RelateCell cell in jsonData.data)
         {
             _relateDict.Add(cell.id , cell);
@@ -240,14 +240,14 @@ public class GameSaveTool {
 	public void ReadLessonConfig()
 	{
 		_lessonDict = new Dictionary<int, LessonCell>();
-		string jsonPath = Tools.getJsonConfigPath("lesson" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_LESSON_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		
 
 		LessonData jsonData = JsonUtility.FromJson<LessonData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
 		
-		CheckFileMD("aa05768e241ab5479379de8a861de5f6",strMD);
+		CheckFileMD(CommonData.MD_LESSON_CONFIG,strMD);
         foreach (LessonCell cell in jsonData.data)
         {
             _lessonDict.Add(cell.id , cell);
@@ -257,14 +257,14 @@ public class GameSaveTool {
 	public void ReadVehicleConfig()
 	{
 		_vehicleDict = new Dictionary<int, VehicleCell>();
-		string jsonPath = Tools.getJsonConfigPath("vehicle" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_VEHICLE_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		VehicleData jsonData = JsonUtility.FromJson<VehicleData>(dataString);
 
 		Debug.Log(jsonData);
 		string strMD = Tools.GetStringMD(dataString);
 		
-		CheckFileMD("4d9c616aeaccdeb3f22b822e61db3e2c",strMD);
+		CheckFileMD(CommonData.MD_VEHICLE_CONFIG,strMD);
         foreach (VehicleCell cell in jsonData.data)
         {
             _vehicleDict.Add(cell.id , cell);
@@ -274,12 +274,12 @@ public class GameSaveTool {
 	public void ReadWorkConfig()
 	{
 		_workDict = new Dictionary<int, WorkCell>();
-		string jsonPath = Tools.getJsonConfigPath("work" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_WORK_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		WorkData jsonData = JsonUtility.FromJson<WorkData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
 		
-		CheckFileMD("da0e870af1efd230598d291ca1a02d11",strMD);
+		CheckFileMD(CommonData.MD_WORKDATA_CONFIG,strMD);
         foreach (WorkCell cell in jsonData.data)
         {
             _workDict.Add(cell.id , cell);
@@ -294,12 +294,12 @@ public class GameSaveTool {
 	{
 		_sportsDict = new Dictionary<int, ActiveCell>();
 
-		string jsonPath = Tools.getJsonConfigPath("sports" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_SPORTS_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		ActiveData jsonData = JsonUtility.FromJson<ActiveData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
 		
-		CheckFileMD("3f6ab7ad8087c346af1ab0eac5a98e10",strMD);
+		CheckFileMD(CommonData.MD_SPORTDATA_CONFIG,strMD);
         foreach (ActiveCell cell in jsonData.data)
         {
             _sportsDict.Add(cell.id , cell);
@@ -309,12 +309,12 @@ public class GameSaveTool {
 		_enterDict = new Dictionary<int, ActiveCell>();
 
 		// The file key is spelled "entertaiment" and must match the config file name as written.
-		string jsonPathEnter = Tools.getJsonConfigPath("entertaiment" , _isChinese);
+		string jsonPathEnter = Tools.getJsonConfigPath(CommonData.JSON_ENTERT_PATH , _isChinese);
 		string dataStringEnter = Tools.ReadFile(jsonPathEnter,false);
 		ActiveData jsonDataEnter = JsonUtility.FromJson<ActiveData>(dataStringEnter);
 		string strMDEnter = Tools.GetStringMD(dataStringEnter);
 		
-		CheckFileMD("36f06672297215e2d2758f478b6c775e",strMDEnter);
+		CheckFileMD(CommonData.MD_ENTERDATA_CONFIG,strMDEnter);
         foreach (ActiveCell cell in jsonDataEnter.data)
         {
             _enterDict.Add(cell.id , cell);
@@ -322,12 +322,12 @@ public class GameSaveTool {
 
 		_socialDict = new Dictionary<int, ActiveCell>();
 
-		string jsonPathSocial = Tools.getJsonConfigPath("social" , _isChinese);
+		string jsonPathSocial = Tools.getJsonConfigPath(CommonData.JSON_SOCIAL_PATH , _isChinese);
 		string dataStringSocial = Tools.ReadFile(jsonPathSocial,false);
 		ActiveData jsonDataSocial = JsonUtility.FromJson<ActiveData>(dataStringSocial);
 		string strMDSocial = Tools.GetStringMD(dataStringSocial);
 		
-		CheckFileMD("243e80989b0236625fa9ce63104edecc",strMDSocial);
+		CheckFileMD(CommonData.MD_SOCIALDATA_CONFIG,strMDSocial);
         foreach (ActiveCell cell in jsonDataSocial.data)
         {
             _socialDict.Add(cell.id , cell);
@@ -337,12 +337,12 @@ public class GameSaveTool {
 	public void ReadLangConfig()
 	{
 		_langDict = new Dictionary<int, string>();
-		string jsonPath = Tools.getJsonConfigPath("lang" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_LANG_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		LangData jsonData = JsonUtility.FromJson<LangData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
 		
-		CheckFileMD("a53eaa7594585039868816a543eb93a0",strMD);
+		CheckFileMD(CommonData.MD_LANGDATA_CONFIG,strMD);
 		foreach (LangCell cell in jsonData.data)
 		{
 			_langDict.Add(cell.id , cell.content);
@@ -352,12 +352,12 @@ public class GameSaveTool {
 	public void ReadShopGoodsConfig()
 	{
 		_shopGoodsDict = new Dictionary<int, ShopGoodsCell>();
-		string jsonPath = Tools.getJsonConfigPath("shopGoods" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_SHOP_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath ,false);
 		ShopData jsonData = JsonUtility.FromJson<ShopData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
 		
-		CheckFileMD("6d8f182d89ac367fe00919c671ced78c",strMD);
+		CheckFileMD(CommonData.MD_GOODSDATA_CONFIG,strMD);
 		foreach (ShopGoodsCell cell in jsonData.data)
 		{
 			_shopGoodsDict.Add(cell.id , cell);
@@ -367,13 +367,13 @@ public class GameSaveTool {
 	public void ReadTutorialConfig()
 	{
 		_tutorialDict = new Dictionary<int, string>();
-		string jsonPath = Tools.getJsonConfigPath("tutorial" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_TUTORIAL_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		TutorialText jsonData = JsonUtility.FromJson<TutorialText>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
 		Debug.LogFormat("Tutorial config md5:{0}", strMD);
 		
-		CheckFileMD("",strMD);
+		CheckFileMD(CommonData.MD_TUTORIAL_CONFIG,strMD);
 		foreach (TutorialTextCell cell in jsonData.data)
 		{
 			_tutorialDict.Add(cell.id , cell.content);
@@ -385,7 +385,7 @@ public class GameSaveTool {
 		_stockDict = new Dictionary<int, StockCell>();
 		// Stock and sign-in data are always loaded with the flag set to true, whatever the current
 		// language is.
-		string jsonPath = Tools.getJsonConfigPath("stock" , true);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_STOCK_PATH , true);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		StockData jsonData = JsonUtility.FromJson<StockData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
@@ -401,7 +401,7 @@ public class GameSaveTool {
 	public void ReadSignInConfig()
 	{
 		_signIdDict = new Dictionary<int,SignInCell>();
-		string jsonPath = Tools.getJsonConfigPath("SignIn" , true);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_SIGNIN_PATH , true);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		SignData jsonData = JsonUtility.FromJson<SignData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
@@ -418,11 +418,11 @@ public class GameSaveTool {
 	{
 		_parkEventDict = new Dictionary<int, ParkEventCell>();
 		_parkEventChanceDict = new Dictionary<int, int>();
-		string jsonPath = Tools.getJsonConfigPath("parkEvent" , _isChinese);
+		string jsonPath = Tools.getJsonConfigPath(CommonData.JSON_PARK_PATH , _isChinese);
 		string dataString = Tools.ReadFile(jsonPath,false);
 		ParkEventData jsonData = JsonUtility.FromJson<ParkEventData>(dataString);
 		string strMD = Tools.GetStringMD(dataString);
-		CheckFileMD("0dfcd44cbae9c9f593211fbd04d8ed6c",strMD);
+		CheckFileMD(CommonData.MD_EVENTDATA_CONFIG,strMD);
 		// Each groupIndex keeps the groupChance of its first row in file order. Later rows in the
 		// same group do not change it. For example, rows in group 2 with chances 30 and 50 store
 		// 30.
@@ -442,7 +442,7 @@ public class GameSaveTool {
 	/// </summary>
 	public void ReadPromotionConfig() {
 		_promotionDict = new Dictionary<int, PromotionCell>();
-		string jsonPath = Application.persistentDataPath  + "/JSON_SAVE_PROMOTION_DATA.json";
+		string jsonPath = Application.persistentDataPath  + "/" + CommonData.JSON_SAVE_PROMOTION_DATA + ".json";
 		bool hasCreate = System.IO.File.Exists(jsonPath);
 		if ( hasCreate ) {
 			string dataString = Tools.ReadFile(jsonPath,true);
@@ -525,7 +525,7 @@ public class GameSaveTool {
 	}
 
 	public void SavePromotionConfig() {
-		string jsonPath = Application.persistentDataPath + "/JSON_SAVE_PROMOTION_DATA.json";
+		string jsonPath = Application.persistentDataPath + "/" + CommonData.JSON_SAVE_PROMOTION_DATA + ".json";
 		PromotionData jsonData = new PromotionData();
 		jsonData.data = new List<PromotionCell>();
 		foreach (KeyValuePair<int,PromotionCell> pair in _promotionDict)

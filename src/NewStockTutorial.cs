@@ -41,7 +41,7 @@ public class NewStockTutorial : Singleton<NewStockTutorial>
         ImageShadow.SetActive(false);
         isTutorialling = false;
         var playerData = PlayerData.GetInstance();
-        if (playerData._stockTutorialArcheved == 0&&playerData._curMoney>250)
+        if (playerData._stockTutorialArcheved == 0&&playerData._curMoney>CommonData.EDGE_TRIGGER_STOCK_TUTORIAL)
         {
             StartCoroutine(WaitForShowTutorial());
         }

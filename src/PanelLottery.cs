@@ -94,11 +94,11 @@ public class PanelLottery : MonoBehaviour
     {
         isVideoAwardReady = AdsManager.Instance.isVideoAdsReady;
         var player = PlayerData.GetInstance();
-        string str1 = "2000" + @"  <color=#393947>(</color>{0}<color=#393947>/{1}</color>)";
+        string str1 = CommonData.COIN_BUFF_COST + @"  <color=#393947>(</color>{0}<color=#393947>/{1}</color>)";
         string str2 = "Free" + @"  <color=#393947>(</color>{0}<color=#393947>/{1}</color>)";
-        txtCoin.text = string.Format(str1, player.mLotteryCoinTime, 10);
-        txtVideo.text = string.Format(str2, player.mLotteryVideoTime, 3);
-        if (player.mLotteryCoinTime <= 0 || player._curMoney < 2000 || !isLotteryReady)
+        txtCoin.text = string.Format(str1, player.mLotteryCoinTime, CommonData.MAX_COIN_TIME);
+        txtVideo.text = string.Format(str2, player.mLotteryVideoTime, CommonData.MAX_VIDEO_TIME);
+        if (player.mLotteryCoinTime <= 0 || player._curMoney < CommonData.COIN_BUFF_COST || !isLotteryReady)
         {
             btnCoin.Disable();
         }

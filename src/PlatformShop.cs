@@ -68,7 +68,7 @@ public class PlatformShop : MonoBehaviour
         if (code == "Comment")
         {
             GameSaveTool.GetInstance().SetCommented();
-            PlayerData.GetInstance().UpdateMoney(PlayerData.GetInstance()._curMoney + 500);
+            PlayerData.GetInstance().UpdateMoney(PlayerData.GetInstance()._curMoney + CommonData.COMMENT_SUCCESS_MONEY);
         }
         else
         {

@@ -42,7 +42,7 @@ public class SaveFileIndex
     }
     string GetIndexPath()
     {
-        return Application.persistentDataPath + "/JSON_SAVE_FILE_INDEX.json";
+        return Application.persistentDataPath + "/" + CommonData.JSON_SAVE_FILE_INDEX + ".json";
     }
 
     //===================Json文件管理=========
@@ -155,7 +155,7 @@ public class SaveFileIndex
             return;
         _fileIndex.Remove(fileID);
         // Slot file name is the prefix plus the id, e.g. fileID 3 gives JSON_SAVE_FILE3.json.
-        string path = Application.persistentDataPath + "/JSON_SAVE_FILE" + fileID + ".json";
+        string path = Application.persistentDataPath + "/" + CommonData.JSON_SAVE_FILE + fileID + ".json";
         Tools.DeleteFile(path);
         SaveFileData();
     }

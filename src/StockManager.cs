@@ -363,7 +363,7 @@ public class StockManager : MonoBehaviour
     public void OnClickBack()
     {
         Tools.GetAudioSystem().PlayMenuAudio();
-        SceneManager.LoadScene("Scenes/MainScene");
+        SceneManager.LoadScene(CommonData.SCENE_MAIN);
     }
 
     private void OnDestroy()

@@ -254,7 +254,7 @@ public class StockSaves
 
             // History keeps only the last 10 closing prices, and the oldest is dropped first.
             mStock.historyPrice.Add(mStock.currentPrice);
-            while (mStock.historyPrice.Count > 10)
+            while (mStock.historyPrice.Count > CommonData.MAX_STOCK_HISTORY_PRICE)
             {
                 mStock.historyPrice.RemoveAt(0);
             }
