@@ -173,7 +173,7 @@ public class PanelLottery : MonoBehaviour
         if (selectItem != null)
         {
             float destiny = Random.Range(selectItem.StartEdge, selectItem.EndEdge);
-            var targetAngels = Quaternion.Euler(0, 0, destiny);
+            var targetAngles = Quaternion.Euler(0, 0, destiny);
             float speed = -360.0f / 2;
             float minSpeed = -45;
             float intervalSpeed = 1;
@@ -181,7 +181,7 @@ public class PanelLottery : MonoBehaviour
 
             //计算接近目标角度时的减速度
             float currentRotz = imgLottery.rotation.eulerAngles.z;
-            float targetZ = targetAngels.eulerAngles.z;
+            float targetZ = targetAngles.eulerAngles.z;
             float plus = currentRotz < targetZ ? 360 : 0;
             float distance = currentRotz - targetZ + plus;
             float costTime = distance * 2 / Mathf.Abs(speed);
@@ -189,7 +189,7 @@ public class PanelLottery : MonoBehaviour
             intervalSpeed = Mathf.Abs(speed) / costFrame;
 
 
-            while (Quaternion.Angle(targetAngels, imgLottery.rotation) > 5)
+            while (Quaternion.Angle(targetAngles, imgLottery.rotation) > 5)
             {
                 yield return new WaitForEndOfFrame();
                 imgLottery.Rotate(new Vector3(0, 0, speed * Time.deltaTime));

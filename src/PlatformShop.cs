@@ -55,9 +55,9 @@ public class PlatformShop : MonoBehaviour
     {
         var bChinese = GameSaveTool.GetInstance()._isChinese;
         var strTips = bChinese ? "如果您喜欢这个游戏，请留下你们的意见。" : "If you like our game,please leave us a review and you will get 500 coins.";
-        var strAdplush = bChinese ? "现在去评论（500金币）" : "Write Now (500 coins)";
+        var strConfirm = bChinese ? "现在去评论（500金币）" : "Write Now (500 coins)";
         var strCancel = bChinese ? "残忍地拒绝" : "Remind me tomorrow";
-        Debug.Log("ShowComment:" + strTips + "\t" + strAdplush + "\t" + strCancel);
+        Debug.Log("ShowComment:" + strTips + "\t" + strConfirm + "\t" + strCancel);
     }
 
     // 游戏评论完成

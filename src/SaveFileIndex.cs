@@ -59,18 +59,18 @@ public class SaveFileIndex
 
             //使用JsonUtility 把Json字符串 转换成 FileData 对象
             //JsonUtility只能转换属性不能转换方法 在构建json时 方法不会被构建
-            FileData _followDataList = JsonUtility.FromJson<FileData>(jsonStr);
+            FileData fileData = JsonUtility.FromJson<FileData>(jsonStr);
             Debug.Log("FileData:" + jsonStr);
            
-            _fileIDCount = _followDataList.fileIDCount;
-            _isChinese = _followDataList.isChiniese;
-            _isCommented = _followDataList.isCommented;
-            _checkDate = _followDataList.CheckDate;
+            _fileIDCount = fileData.fileIDCount;
+            _isChinese = fileData.isChiniese;
+            _isCommented = fileData.isCommented;
+            _checkDate = fileData.CheckDate;
             // The flags are stored as ints, so any stored value other than 1 reads as off.
-            _isMusicOn = _followDataList.isMusicOn == 1;
-            _isAudioOn = _followDataList.isAudioOn == 1;
+            _isMusicOn = fileData.isMusicOn == 1;
+            _isAudioOn = fileData.isAudioOn == 1;
             _fileIndex.Clear();
-            foreach (FileCell cell in _followDataList.data)
+            foreach (FileCell cell in fileData.data)
             {
                 _fileIndex.Add(cell.fileID, cell);
             }
@@ -98,7 +98,7 @@ public class SaveFileIndex
     /// </summary>
     public void SaveFileData()
     {
-        FileData _followDataList = new FileData
+        FileData fileData = new FileData
         {
             data = new List<FileCell>(),
             fileIDCount = _fileIDCount,
@@ -111,12 +111,12 @@ public class SaveFileIndex
         // The whole index is rewritten on every save, not just the changed slot.
         foreach (KeyValuePair<int, FileCell> item in _fileIndex)
         {
-            _followDataList.data.Add(item.Value);
+            fileData.data.Add(item.Value);
         }
         //序列化 转化为json字符串
         string path = GetIndexPath();
 
-        string jsonStr = JsonUtility.ToJson(_followDataList,true);
+        string jsonStr = JsonUtility.ToJson(fileData,true);
         File.WriteAllText(path, jsonStr);
     }
 

@@ -266,10 +266,10 @@ public class StockManager : MonoBehaviour
     {
         GameObject go = Instantiate(hudPanel, Canvas);
         go.GetComponent<hudPanel>().EnableDate();
-        GameObject _ = GameObject.Find("GameSystem");
-        if (_)
+        GameObject gameSystem = GameObject.Find("GameSystem");
+        if (gameSystem)
         {
-            _.GetComponent<GameSystem>().SetHudPanel(go.GetComponent<hudPanel>(), DamnLine);
+            gameSystem.GetComponent<GameSystem>().SetHudPanel(go.GetComponent<hudPanel>(), DamnLine);
 
         }
     }
@@ -320,10 +320,10 @@ public class StockManager : MonoBehaviour
         if (PlayerData.GetInstance()._isStockTutorial)
         {
             Debug.Log("OnClickBuyStock While Tutorial");
-            GameObject _ = GameObject.Find("StockTutorial");
-            if (_)
+            GameObject stockTutorial = GameObject.Find("StockTutorial");
+            if (stockTutorial)
             {
-                _.GetComponent<StockTutorial>().AfterBuyStock();
+                stockTutorial.GetComponent<StockTutorial>().AfterBuyStock();
             }
 
         }
@@ -344,10 +344,10 @@ public class StockManager : MonoBehaviour
         if (PlayerData.GetInstance()._isStockTutorial)
         {
             Debug.Log("OnClickSellStock While Tutorial");
-            GameObject _ = GameObject.Find("StockTutorial");
-            if (_)
+            GameObject stockTutorial = GameObject.Find("StockTutorial");
+            if (stockTutorial)
             {
-                _.GetComponent<StockTutorial>().AfterSellStock();
+                stockTutorial.GetComponent<StockTutorial>().AfterSellStock();
             }
 
         }
@@ -376,11 +376,11 @@ public class StockManager : MonoBehaviour
         }
         else
         {
-            GameObject _ = GameObject.Find("GameSystem");
-            if (_)
+            GameObject gameSystem = GameObject.Find("GameSystem");
+            if (gameSystem)
             {
                 
-                Destroy(_);
+                Destroy(gameSystem);
             }
         }
     }
@@ -435,10 +435,10 @@ public class StockManager : MonoBehaviour
 
     public void ShowTutorial()
     {
-        GameObject _ = GameObject.Find("StockTutorial");
-        if (_)
+        GameObject stockTutorial = GameObject.Find("StockTutorial");
+        if (stockTutorial)
         {
-            _.GetComponent<StockTutorial>().StartTutorial();
+            stockTutorial.GetComponent<StockTutorial>().StartTutorial();
         }
 
     }

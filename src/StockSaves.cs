@@ -107,7 +107,7 @@ public class StockSaves
 
         // Each day moves one step of 0.1 or 0.2 times the original price, kept between minOdds and
         // maxOdds.
-        bool _isUp = Random.Range(0, 100) < 50;
+        bool isUp = Random.Range(0, 100) < 50;
 
         float currentOdds = stockInfo.currentPrice * 1f / stockData.originMoney;
 
@@ -115,16 +115,16 @@ public class StockSaves
         //当关掉，准备进入新手剧情阶段1的机会时候
         if (PlayerData.GetInstance()._isGamePause && PlayerData.GetInstance()._isStockTutorial)
         {
-            _isUp = true;
+            isUp = true;
         }
 
         if (currentOdds <= stockData.minOdds)
         {
-            _isUp = true;
+            isUp = true;
         }
         else if (currentOdds >= stockData.maxOdds)
         {
-            _isUp = false;
+            isUp = false;
         }
 
         int mRandPrice = Random.Range(1, 3);
@@ -132,7 +132,7 @@ public class StockSaves
 
         float nextOdds = 0;
 
-        if (_isUp)
+        if (isUp)
         {
 
             nextOdds = currentOdds + rp;
@@ -191,7 +191,7 @@ public class StockSaves
             }
         }
 
-        bool _isUp = Random.Range(0, 1000) < mSeedForUp;
+        bool isUp = Random.Range(0, 1000) < mSeedForUp;
 
 
         //本质上的随机数值--A
@@ -201,9 +201,9 @@ public class StockSaves
 
         // A rise that would pass six times the original turns into a fall of 30 to 60 percent of
         // the original.
-        if (_isUp && ((stockInfo.currentPrice + rp) / stockData.originMoney) > 6)
+        if (isUp && ((stockInfo.currentPrice + rp) / stockData.originMoney) > 6)
         {
-            _isUp = false;
+            isUp = false;
             mRandPrice = Random.Range(0.3f, 0.6f);
             rp = stockData.originMoney * mRandPrice;
         }
@@ -211,25 +211,25 @@ public class StockSaves
         //当关掉，准备进入新手剧情阶段1的机会时候
         if (PlayerData.GetInstance()._isGamePause && Singleton<NewStockTutorial>.Instance.isTutorialling)
         {
-            _isUp = true;
+            isUp = true;
         }
 
-        float nextOdds = stockInfo.currentPrice;
-        if (_isUp)
+        float nextPrice = stockInfo.currentPrice;
+        if (isUp)
         {
-            nextOdds += rp;
+            nextPrice += rp;
         }
         else
         {
-            nextOdds -= rp;
-            if (nextOdds <= 0)
+            nextPrice -= rp;
+            if (nextPrice <= 0)
             {
-                nextOdds = 0.0f;
+                nextPrice = 0.0f;
             }
 
         }
 
-        return nextOdds;
+        return nextPrice;
     }
 
     #endregion
@@ -247,8 +247,8 @@ public class StockSaves
             //获取一日后的所有股票价格;
             var mStockData = GameSaveTool.GetInstance().GetStockInfo(mStock.stockID);
 
-            float mNextMonery = 0;
-            mNextMonery = GetNewNextPrice(mStock, mStockData, mStock.purchaseAmount > 0);
+            float mNextMoney = 0;
+            mNextMoney = GetNewNextPrice(mStock, mStockData, mStock.purchaseAmount > 0);
 
 
 
@@ -259,7 +259,7 @@ public class StockSaves
                 mStock.historyPrice.RemoveAt(0);
             }
 
-            mStock.currentPrice = mNextMonery;
+            mStock.currentPrice = mNextMoney;
 
             if (mStock.purchaseAmount > 0)
             {
