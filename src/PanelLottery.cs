@@ -58,7 +58,7 @@ public class PanelLottery : MonoBehaviour
         CreateManager();
         AdsManager.Instance.eventVideoAdsWatchedWithParam.AddListener(HandlerVideoAward);
         PlayerData.GetInstance().PauseGame();
-        InvokeRepeating("CheckStats",0,(0.5f));
+        InvokeRepeating("CheckStats",0,0.5f);
     }
 
     private void Update()
@@ -216,9 +216,7 @@ public class PanelLottery : MonoBehaviour
 
     LotteryManager GetManager()
     {
-        var manager = GameObject.Find(ManagerName);
-        LotteryManager LM = manager.GetComponent<LotteryManager>();
-        return LM;
+        return GameObject.Find(ManagerName).GetComponent<LotteryManager>();
     }
     public class ItemInfo
     {

@@ -28,8 +28,7 @@ public class PlatformShop : MonoBehaviour
     {
         using AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         //获得当前安卓运行环境
-        var jo = player.GetStatic<AndroidJavaObject>("currentActivity");
-        return jo;
+        return player.GetStatic<AndroidJavaObject>("currentActivity");
     }
 
     // 安卓购买物品

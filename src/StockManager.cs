@@ -126,8 +126,7 @@ public class StockManager : MonoBehaviour
         {
             // The chart's top edge is 600 units times YUnit for each setting. Settings are indexed
             // by STOCK_ID - 1, so their order must follow the ids.
-            float v = 600 * item.YUnit;
-            EDGE_MAX.Add(v);
+            EDGE_MAX.Add(600 * item.YUnit);
         }
 
         LineChart.LineChartBasis = Settings[SelectedStock.STOCK_ID - 1];
@@ -140,8 +139,7 @@ public class StockManager : MonoBehaviour
         // values from 0 to 1.0.
         for (int i = 0; i < SelectedStock._history.Count; i++)
         {
-            TestData td = new TestData(0.1f * mSlotID, MoneyToPercent(SelectedStock._history[i]));
-            dataList.Add(td);
+            dataList.Add(new TestData(0.1f * mSlotID, MoneyToPercent(SelectedStock._history[i])));
             mSlotID += 1;
         }
         //加上当前价格作为 数据
@@ -162,9 +160,7 @@ public class StockManager : MonoBehaviour
 
         if (Singleton<NewStockTutorial>.Instance.isTutorialling)
         {
-            float _currentPercent = ctd.yValue;
-            float _currentMoney = SelectedStock._currentPrice;
-            ShowStockPush(_currentPercent, _currentMoney);
+            ShowStockPush(ctd.yValue, SelectedStock._currentPrice);
         }
 
 
@@ -173,13 +169,12 @@ public class StockManager : MonoBehaviour
     public void UpdateStockChart(bool bUpdateDate = true)
     {
         
-        var dataList = new List<TestData>() { };
+        var dataList = new List<TestData>();
 
         int mSlotID = 0;
         for (int i = 0; i < SelectedStock._history.Count; i++)
         {
-            TestData td = new TestData(0.1f * mSlotID, MoneyToPercent(SelectedStock._history[i]));
-            dataList.Add(td);
+            dataList.Add(new TestData(0.1f * mSlotID, MoneyToPercent(SelectedStock._history[i])));
             mSlotID += 1;
         }
         //加上当前价格作为 数据
@@ -201,9 +196,7 @@ public class StockManager : MonoBehaviour
         // Show Help;
         if (Singleton<NewStockTutorial>.Instance.isTutorialling)
         {
-            float _currentPercent = ctd.yValue;
-            float _currentMoney = SelectedStock._currentPrice;
-            ShowStockPush(_currentPercent, _currentMoney);
+            ShowStockPush(ctd.yValue, SelectedStock._currentPrice);
         }
     }
 
@@ -214,11 +207,7 @@ public class StockManager : MonoBehaviour
     /// </summary>
     float MoneyToPercent(float money)
     {
-        float mEdgeMax = EDGE_MAX[SelectedStock.STOCK_ID - 1];
-
-        float mPercent = money * 1f / mEdgeMax;
-
-        return mPercent;
+        return money / EDGE_MAX[SelectedStock.STOCK_ID - 1];
     }
 
     void UpdateLang()

@@ -109,7 +109,7 @@ public class StockSaves
         // maxOdds.
         bool isUp = Random.Range(0, 100) < 50;
 
-        float currentOdds = stockInfo.currentPrice * 1f / stockData.originMoney;
+        float currentOdds = stockInfo.currentPrice / stockData.originMoney;
 
 
         //当关掉，准备进入新手剧情阶段1的机会时候
@@ -154,9 +154,7 @@ public class StockSaves
         }
 
 
-        int nextMoney = (int)(stockData.originMoney * nextOdds);
-
-        return nextMoney;
+        return (int)(stockData.originMoney * nextOdds);
     }
 
     float GetNewNextPrice(StockFile stockInfo, StockCell stockData, bool purchased = false)
@@ -247,8 +245,7 @@ public class StockSaves
             //获取一日后的所有股票价格;
             var mStockData = GameSaveTool.GetInstance().GetStockInfo(mStock.stockID);
 
-            float mNextMoney = 0;
-            mNextMoney = GetNewNextPrice(mStock, mStockData, mStock.purchaseAmount > 0);
+            float mNextMoney = GetNewNextPrice(mStock, mStockData, mStock.purchaseAmount > 0);
 
 
 
@@ -350,7 +347,7 @@ public class StockSaves
                 mStock.purchasePrice = mStock.currentPrice;
                 mStock.purchasedDay = 0;
                 // The purchase price is overwritten, not averaged, if more units are added.
-                mStock.purchaseAmount = (int)(mStock.purchaseAmount + amount);
+                mStock.purchaseAmount = mStock.purchaseAmount + amount;
 
                 _stockSaves[i] = mStock;
 
@@ -373,7 +370,7 @@ public class StockSaves
             {
                 float mPrice = mStock.currentPrice * amount;
                 PlayerData.GetInstance().AddMoney((int)mPrice, false);
-                mStock.purchaseAmount = (int)(mStock.purchaseAmount - amount);
+                mStock.purchaseAmount = mStock.purchaseAmount - amount;
 
                 int mProfit = (int)((mStock.currentPrice - mStock.purchasePrice) * amount);
 

@@ -20,7 +20,7 @@ public class TextSpacing : BaseMeshEffect
         UIVertex vertex;
         // Starting at 6 leaves the first character in place. Character n shifts by n times
         // _textSpacing, e.g. spacing 1 moves the third character 2 units.
-        for (int i = 0 + 6; i < count; i++)
+        for (int i = 6; i < count; i++)
         {
             vertex = verts[i];
             vertex.position += new Vector3(_textSpacing * (i / 6), 0);//字距 这个可根据需求进行 修改 
