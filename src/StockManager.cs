@@ -387,7 +387,7 @@ public class StockManager : MonoBehaviour
         }
     }
 
-    #region BCST
+    #region Help and tutorial
     public void OnClickHelp()
     {
         ShowHelp();
